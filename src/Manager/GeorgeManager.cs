@@ -101,6 +101,7 @@ namespace ZENNOVEX.Manager
 
         public static void TriggerBaseIdle()
         {
+            Instance.georgeAnimator.SetTrigger("BaseIdle");
         }
 
         public static void TriggerPanicIdle()

@@ -14,7 +14,7 @@ namespace ZENNOVEX.Manager
         {
             // Stays in a calling state when a call starts so the dialogue owns the screen;
             // otherwise returns to Idle and plays the hang-up sound.
-            GameStateManager.TransitionToState(callingSomeone ? GameStateManager.E_GameState.PhoneDialCalling : GameStateManager.E_GameState.Idle);
+            GameStateManager.TransitionToState(callingSomeone ? GameStateManager.E_GameState.CallingSomeone : GameStateManager.E_GameState.Idle);
             Instance.dialCanvasFade.FadeOut(0.5f, EasingCurve.SineInOut);
             BlurredScreenManager.UnblurBackground(0.5f);
             if (!callingSomeone)
