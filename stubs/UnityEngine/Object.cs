@@ -22,7 +22,6 @@ namespace UnityEngine
 
         public int GetInstanceID() { return id; }
 
-        public override string ToString() { return name; }
         public override bool Equals(object other) { return other is Object o && this == o; }
         public override int GetHashCode() { return id; }
 
