@@ -11,6 +11,7 @@ namespace ZENNOVEX.Interaction
 
         private Vector3 initialPosition;
         private Quaternion initialRotation;
+        private int initialSortingOrder;
         private SimpleInteraction interactionBelow;
 
         
@@ -39,7 +40,7 @@ namespace ZENNOVEX.Interaction
         protected void SetToInitialSortingOrder()
         {
             var SpriteRenderer = InteractionSpriteRenderer;
-            SpriteRenderer.sortingOrder -= 100;
+            SpriteRenderer.sortingOrder = initialSortingOrder;
         }
 
         protected void SetBackToInitialPositionAndRotation()
@@ -83,6 +84,7 @@ namespace ZENNOVEX.Interaction
                 interactionBelow.Interact(this);
                 OnInteractedSomething(interactionBelow.GetID());
                 SetToInitialSortingOrder();
+                interactionBelow = null;
             }
             else
             {
@@ -127,9 +129,10 @@ namespace ZENNOVEX.Interaction
         {
             base.Start();
 
-            // Captures the resting pose that a failed drop returns to.
+            // Captures the resting pose and sorting order that a failed drop returns to.
             initialPosition = Transform.position;
             initialRotation = Transform.rotation;
+            initialSortingOrder = InteractionSpriteRenderer.sortingOrder;
         }
 
         protected virtual void Update()

@@ -195,6 +195,9 @@ namespace ZENNOVEX.Tests
             Game game = new Game(Game.ToBossAnswered);
             game.Play("click Drawer");
             Assert.True(game.Shows("USBKey"));
+            // A drop on nothing after a wrong drop must not reach the old target again.
+            game.Play("drag USBKey Printer");
+            Assert.Contains("draggedObjectFailRelease", game.Play("drag USBKey"));
 
             Assert.Contains("usbKeyPlugged", game.Play("drag USBKey Tower"));
             Assert.True(game.Shows("PluggedUSBKey"));
@@ -228,6 +231,7 @@ namespace ZENNOVEX.Tests
             Assert.Contains("draggedObjectFailRelease", wrong);
             Assert.DoesNotContain("Throw", wrong);
             Assert.Equal(start, pencilBox.transform.position);
+            Assert.Equal(0, pencilBox.GetComponent<SpriteRenderer>().sortingOrder);
         }
 
         [Fact]
